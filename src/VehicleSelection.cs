@@ -210,9 +210,9 @@ public class VehicleSelection : MonoBehaviour
 		void unlockFunction ()
 		{
 
-				// A purchase needs strictly more than the price. At a price of 500, a balance of
-				// exactly 500 fails.
-				if (_currentID == 1 && PlayerPrefs.GetInt ("totalScore") > bus2Price) {
+				// A purchase needs at least the price. At a price of 500, a balance of exactly 500
+				// buys the truck and leaves 0.
+				if (_currentID == 1 && PlayerPrefs.GetInt ("totalScore") >= bus2Price) {
 						Debug.Log ("Unlocked");
 						PlayerPrefs.SetInt ("totalScore", PlayerPrefs.GetInt ("totalScore") - bus2Price);
 						totalEarning = PlayerPrefs.GetInt ("totalScore");
@@ -230,7 +230,7 @@ public class VehicleSelection : MonoBehaviour
 						isBusLocked = true;
 				}
 
-				if (_currentID == 2 && PlayerPrefs.GetInt ("totalScore") > bus3Price) {
+				if (_currentID == 2 && PlayerPrefs.GetInt ("totalScore") >= bus3Price) {
 						Debug.Log ("Unlocked2");
 						PlayerPrefs.SetInt ("totalScore", PlayerPrefs.GetInt ("totalScore") - bus3Price);
 						totalEarning = PlayerPrefs.GetInt ("totalScore");
@@ -245,7 +245,7 @@ public class VehicleSelection : MonoBehaviour
 						isBusLocked = true;
 				}
 
-				if (_currentID == 3 && PlayerPrefs.GetInt ("totalScore") > bus4Price) {
+				if (_currentID == 3 && PlayerPrefs.GetInt ("totalScore") >= bus4Price) {
 						Debug.Log ("Unlocked2");
 						PlayerPrefs.SetInt ("totalScore", PlayerPrefs.GetInt ("totalScore") - bus4Price);
 						totalEarning = PlayerPrefs.GetInt ("totalScore");

@@ -85,6 +85,27 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ABalanceEqualToThePriceBuysTheTruck () {
+		PlayerPrefs.SetInt ("Vehicle2", 0);
+		Program.Start (1);
+		int price = Get<VehicleSelection> ("VehicleSelection").bus2Price;
+		PlayerPrefs.SetInt ("totalScore", price - 1);
+		Run ("click VehicleSelection.Show_Next", "click VehicleSelection.UnlockButton");
+		Assert.True (Active ("diaBusLocked"));
+		Assert.Equal (price - 1, PlayerPrefs.GetInt ("totalScore"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Vehicle2"));
+
+		PlayerPrefs.SetInt ("totalScore", price);
+		Run ("click VehicleSelection.ButtonOK", "click VehicleSelection.UnlockButton");
+		Assert.Equal (1, PlayerPrefs.GetInt ("Vehicle2"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("totalScore"));
+		Assert.False (Active ("lockedBus"));
+		Assert.False (Active ("diaBusLocked"));
+		Run ("click VehicleSelection.Play", "frames 1");
+		Assert.Equal (2, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void LevelSelectionOpensTheUnlockedLevels () {
 		PlayerPrefs.SetInt ("unlockedLevels", 2);
 		Program.Start (2);
