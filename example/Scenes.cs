@@ -34,7 +34,7 @@ public static class Scenes {
 
 	static void TruckSelection () {
 		VehicleSelection trucks = Fill (Obj ("VehicleSelection").AddComponent<VehicleSelection> ());
-		trucks.GOList = Objs ("Truck", 3);
+		trucks.GOList = Objs ("Truck", 4);
 		trucks.handle.AddComponent<Slider> ();
 		trucks.topspeed.AddComponent<Slider> ();
 		trucks.accelration.AddComponent<Slider> ();
@@ -42,6 +42,7 @@ public static class Scenes {
 		trucks.diaBusLocked.SetActive (false);
 		trucks.bus2Price = 400;
 		trucks.bus3Price = 600;
+		trucks.bus4Price = 800;
 	}
 
 	static void LevelSelection () {
@@ -64,7 +65,7 @@ public static class Scenes {
 		foreach (GameObject g in new [] { ui.objective2, ui.objective3, ui.objective4, ui.dia_pause, ui.dia_success, ui.dia_failed, ui.loading, ui.parking, ui.siren1, ui.siren2 })
 			g.SetActive (false);
 		ui.hideAll = new [] { ui.timebar, ui.btn_pause };
-		ui.activeVehicles = Objs ("Vehicle", 3, false);
+		ui.activeVehicles = Objs ("Vehicle", 4, false);
 		ui.parking.tag = "parking";
 		ui.parking.AddComponent<Collider> ();
 		ui.pipe.tag = "pipe";

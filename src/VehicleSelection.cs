@@ -105,7 +105,7 @@ public class VehicleSelection : MonoBehaviour
 		//Sets the UI according to the shown Truck
 		public void UiManager (int n)
 		{
-				// Only ids 0 to 2 set stats and price. Any other id keeps whatever was last shown.
+				// Ids 0 to 2 set stats and price, id 3 only the bus4Price that unlockFunction charges.
 				if (n == 0) {
 						top.value = 30f;
 						hand.value = 30f;
@@ -125,6 +125,8 @@ public class VehicleSelection : MonoBehaviour
 						accel.value = 50f; 
 						price.text = bus3Price.ToString ();
 			
+				} else if (n == 3) {
+						price.text = bus4Price.ToString ();
 				}
 		}
 

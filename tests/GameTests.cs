@@ -57,13 +57,14 @@ public class GameTests {
 	[Fact]
 	public void TruckSelectionWrapsAndRefusesALockedTruck () {
 		PlayerPrefs.SetInt ("Vehicle2", 0);
-		PlayerPrefs.SetInt ("Vehicle3", 1);
+		PlayerPrefs.SetInt ("Vehicle4", 1);
 		Program.Start (1);
-		Run ("click VehicleSelection.Show_Previous");
-		Assert.Equal (2, PlayerPrefs.GetInt ("SelectedTruck"));
-		Assert.True (Active ("Truck3"));
+		Run ("click VehicleSelection.Show_Previous", "frames 1");
+		Assert.Equal (3, PlayerPrefs.GetInt ("SelectedTruck"));
+		Assert.True (Active ("Truck4"));
 		Assert.False (Active ("Truck1"));
 		Assert.False (Active ("lockedBus"));
+		Assert.Equal ("800", Get<Text> ("price").text);
 		Run ("key RightArrow", "frames 2");
 		Assert.Equal (0, PlayerPrefs.GetInt ("SelectedTruck"));
 		Assert.Equal ("Free", Get<Text> ("price").text);
