@@ -12,11 +12,12 @@ public class moving : MonoBehaviour {
 	}
 
 	void Update () {
-		target = GameObject.FindGameObjectWithTag("Player").transform;
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		target = player ? player.transform : null;
 		if (target != null)
 			offset = target.transform.position - transform.position; // offset set
 		// Movement starts only once the Player's Parking chk flag is true.
-		if( GameObject.FindGameObjectWithTag("Player").GetComponent<Parking>().chk == true){
+		if( target != null && target.GetComponent<Parking>().chk == true){
 			// Normalizing fixes the horizontal speed at 1.5 units per second whatever the
 			// distance.
 			offset = offset.normalized * 1.5f;  
@@ -25,7 +26,7 @@ public class moving : MonoBehaviour {
 			// rate.
 			transform.rotation = Quaternion.Lerp(transform.rotation, 
 			                                     Quaternion.LookRotation(
-				new Vector3(offset.x,gameObject.transform.rotation.y,offset.z)), .01f);
+				new Vector3(offset.x,0,offset.z)), .01f);
 			
 			offset.y -= gravity * Time.deltaTime;  // this moves our player controller down simulating gravity
 			cc.Move(offset * Time.deltaTime);  // applies our internal calulculations and moves player controller accordingly

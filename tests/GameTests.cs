@@ -175,12 +175,20 @@ public class GameTests {
 	[Fact]
 	public void PatientsWalkToTheAmbulanceOnceItParks () {
 		Program.Start (3);
+		// With no object tagged Player, as before BtnOk shows a truck, the patients wait.
+		StringWriter output = Capture ();
+		Find ("Player").SetActive (false);
+		Run ("frames 1");
+		Assert.DoesNotContain ("Exception", output.ToString ());
+		Find ("Player").SetActive (true);
 		Run ("click UIScript.BtnOk", "frames 30");
 		Assert.Equal (6, Find ("Patient").transform.position.z);
 		Assert.False (Get<Animator> ("Patient").GetBool ("walk"));
 		Run ("enter Player parking", "frames 70");
 		Assert.True (Get<Animator> ("Patient").GetBool ("walk"));
 		Assert.InRange (Find ("Patient").transform.position.z, 4.1f, 4.4f);
+		// Turning toward the Player, the patient stays upright.
+		Assert.Equal (1, Find ("Patient").transform.up.y, 4);
 		Run ("frames 20");
 		Assert.Null (Find ("Patient"));
 		Assert.Equal (-6, Find ("Patient1").transform.position.z);
