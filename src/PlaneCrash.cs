@@ -4,8 +4,8 @@ public class PlaneCrash : MonoBehaviour
 {
 	public float speed;
 	public float thrust;
-	private bool chk2 = false;
-	private bool chk = false;
+	private bool hasHitCar = false;
+	private bool isStopped = false;
 	
 	private AudioSource source;
 	public AudioClip clip; // blast
@@ -26,7 +26,7 @@ public class PlaneCrash : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(!chk)
+		if(!isStopped)
 		{
 			// Negative speed sends the plane along its local -Z axis.
 			gameObject.transform.Translate(0, 0, -speed * Time.deltaTime);
@@ -35,10 +35,10 @@ public class PlaneCrash : MonoBehaviour
 	
 	void OnCollisionEnter(Collision other) 
 	{
-		// chk2 makes only the first car hit knock a car aside and start the timers.
-		if(other.gameObject.tag == "Car" && chk2 == false)
+		// hasHitCar makes only the first car hit knock a car aside and start the timers.
+		if(other.gameObject.tag == "Car" && hasHitCar == false)
 		{
-			chk2 = true;
+			hasHitCar = true;
 			other.gameObject.GetComponent<Rigidbody>().AddForce(transform.right * thrust);
 			other.gameObject.GetComponent<MoveForward>().enabled = false;
 			source.loop = false;
@@ -58,7 +58,7 @@ public class PlaneCrash : MonoBehaviour
 		if(other.gameObject.tag == "Car2")
 		{
 			// Stopping Translate at once leaves only the added forces moving the plane.
-			chk = true;
+			isStopped = true;
 			gameObject.GetComponent<Rigidbody>().AddForce(transform.right * thrust);
 			gameObject.GetComponentInChildren<Rigidbody>().AddForce(transform.up * thrust);
 			source.loop = false;
@@ -76,7 +76,7 @@ public class PlaneCrash : MonoBehaviour
 	
 	void Ok()
 	{
-		chk = true;
+		isStopped = true;
 	}
 	
 	void Ok2()

@@ -11,7 +11,7 @@ public class UIScript : MonoBehaviour
 		public GameObject objective3;
 		public GameObject objective4;
 		public int score;
-		private int gameTime; 
+		private int shownTime; 
 		public Text timeText,timeText1;
 		public Text ScoreText;
 		public Text mainTimeText;
@@ -227,10 +227,10 @@ public class UIScript : MonoBehaviour
 		void Update(){
 
 				ScoreText.text = score.ToString();
-				mainTimeText.text = gameTime.ToString();
-				timeText.text = gameTime.ToString();
-				timeText1.text = gameTime.ToString();
-				gameTime = (int)gametime;
+				mainTimeText.text = shownTime.ToString();
+				timeText.text = shownTime.ToString();
+				timeText1.text = shownTime.ToString();
+				shownTime = (int)gametime;
 
 				if (!isGamePuased && !isGameOver && isGameStart) {
 						// The countdown stops while paused, over or not yet started. Dia_Failed
@@ -347,10 +347,10 @@ public class UIScript : MonoBehaviour
 		/// <summary>
 		/// Every object in hideAll is shown for true and hidden for false.
 		/// </summary>
-		public void DeactiveActiveAll (bool a)
+		public void DeactiveActiveAll (bool active)
 		{
 				foreach (GameObject g in hideAll) {
-						g.SetActive (a);
+						g.SetActive (active);
 				}
 		}
 

@@ -73,8 +73,8 @@ public class VehicleSelection : MonoBehaviour
 				if (GOLocationSpot == null) {
 						GOLocationSpot = this.transform;
 				}
-				foreach (GameObject qw in GOList) {
-						qw.SetActive (false);
+				foreach (GameObject vehicle in GOList) {
+						vehicle.SetActive (false);
 				}
 				ShowID (0);
 		}
