@@ -1,5 +1,5 @@
-// The start: does the host's part for the scripts in src/. It loads the main menu, then reads one
-// command a line (see the README) until the input ends or the game quits.
+// The example program: does the host's part for the scripts in src/. It loads the main menu, then
+// reads one command a line (see the README) until the input ends or the game quits.
 using System;
 using System.Linq;
 using UnityEngine;

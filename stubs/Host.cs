@@ -1,4 +1,5 @@
-// Stand-in for Unity's player loop: the one entry that the start (example/) and the tests call.
+// Stand-in for Unity's player loop: the one entry that the example program (example/) and the
+// tests call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

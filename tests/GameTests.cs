@@ -9,8 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, played through the start's scenes, commands and frames. Each test sets the
-/// PlayerPrefs keys that it relies on.
+/// One test for each part of the game, played through the example program's scenes, commands and
+/// frames. Each test sets the PlayerPrefs keys that it relies on.
 /// </summary>
 public class GameTests {
 	static void Run (params string[] lines) {
